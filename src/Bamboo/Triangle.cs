@@ -1,0 +1,19 @@
+using System.Runtime.CompilerServices;
+using System.Drawing.Imaging;
+using System.Timers;
+using System.Reflection.Emit;
+
+namespace Bamboo
+{
+    public class Triangle
+    {
+        public unsafe Point3D* Point1;
+        public unsafe Point3D* Point2;
+        public unsafe Point3D* Point3;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Triangle(ref Point3D pt1, ref Point3D pt2, ref Point3D pt3)
+        {
+        }
+    }
+}
