@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using MethodImp = System.Runtime.CompilerServices.MethodImplAttribute;
 namespace Bamboo
 {
     public static class EvmeFen

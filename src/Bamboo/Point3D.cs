@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.CompilerServices;
+using MethodImp = System.Runtime.CompilerServices.MethodImplAttribute;
 namespace Bamboo
 {
     /// <summary>

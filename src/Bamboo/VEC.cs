@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using MethodImp = System.Runtime.CompilerServices.MethodImplAttribute;
 namespace Bamboo
 {
     public struct VECTOR3D
