@@ -204,7 +204,7 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator *(Matrax3x3 m, VECTOR3D v)
         {
-            return m * v;
+            return new VECTOR3D(m.C0R0 * v.X + m.C0R1 * v.Y + m.C0R2 * v.Z, m.C1R0 * v.X + m.C1R1 * v.Y + m.C1R2 * v.Z, m.C2R0 * v.X + m.C2R1 * v.Y + m.C2R2 * v.Z);
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Point3D operator *(Matrax3x3 m, Point3D v)
         {
-            return m * v;
+            return new Point3D(m.C0R0 * v.X + m.C0R1 * v.Y + m.C0R2 * v.Z, m.C1R0 * v.X + m.C1R1 * v.Y + m.C1R2 * v.Z, m.C2R0 * v.X + m.C2R1 * v.Y + m.C2R2 * v.Z);
         }
     }
 
