@@ -14,6 +14,12 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Triangle(ref Point3D pt1, ref Point3D pt2, ref Point3D pt3)
         {
+            unsafe
+            {
+                Point1 = (Point3D*)Unsafe.AsPointer(ref pt1);
+                Point2 = (Point3D*)Unsafe.AsPointer(ref pt2);
+                Point3 = (Point3D*)Unsafe.AsPointer(ref pt3);
+            }
         }
     }
 }
