@@ -891,7 +891,7 @@ namespace Bamboo
 				{
 					//直線の左又は右のＰｔを調べる
 					Point2D p1 = wk.Rotation( StartPoint , -d[0] , d[1] );
-					Point2D p2 = ps[j].Rotation( EndPoint , -d[0] , d[1] );
+					Point2D p2 = ps[j].Rotation( StartPoint , -d[0] , d[1] );
 					if( !( p1.X < p2.X ) )
 					{
 						break;
