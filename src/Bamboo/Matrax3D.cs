@@ -291,9 +291,9 @@ namespace Bamboo
         {
             Matrax3D M = new Matrax3D(null);
             double a = v.Length;
-            M.C0R0 = ((v.X * v.X) - 1) * 2 / a / a;
-            M.C1R1 = ((v.Y * v.Y) - 1) * 2 / a / a;
-            M.C2R2 = ((v.Z * v.Z) - 1) * 2 / a / a;
+            M.C0R0 = (v.X * v.X) * 2 / a / a - 1;
+            M.C1R1 = (v.Y * v.Y) * 2 / a / a - 1;
+            M.C2R2 = (v.Z * v.Z) * 2 / a / a - 1;
             M.C1R0 = M.C0R1 = v.X * v.Y * 2 / a / a;
             M.C2R0 = M.C0R2 = v.X * v.Z * 2 / a / a;
             M.C2R1 = M.C1R2 = v.Z * v.Y * 2 / a / a;

@@ -601,7 +601,7 @@ namespace Bamboo
 				return false;
 			}
 
-			if( ( this & pt ) <= r * r )
+			if( ( this & pt ) <= r )
 			{
 				return true;
 			}
