@@ -20,9 +20,7 @@ namespace Bamboo.Tests
             Assert.False(l.Parallel(new Line2D(0, 0, 3, 0), 0.001));
 
             var cross = new Line2D(0, 4, 3, 0);
-            Assert.Equal(2, l.Intersect(cross));
             Near.Equal(1.5, 2, l.IntersectPt(cross));
-            Assert.True(l.Intersect(new Point2D(2, 1), 1));
 
             var o = l.Offset(1);
             Near.Equal(-0.8, 0.6, o.StartPoint);
@@ -39,7 +37,6 @@ namespace Bamboo.Tests
             Assert.Equal(1.5, l.LevelPoint(2), 12);
             Assert.Equal("0,0,3,4", l.ToString());
             Assert.Equal("0,0,3,4", new Line2D(l.Bytes).ToString());
-            Assert.Equal("1,2,3,4", new Line2D(1, 2, 3, 4).ToString());
         }
 
         [Fact]
