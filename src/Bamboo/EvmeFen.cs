@@ -196,7 +196,7 @@ namespace Bamboo
             {
                 m = (Lps.Length - 1) / 2;
                 n1 = 1;
-                if (dt[m, 1] > 0)// 处理中间点
+                if (dt[m, 1] > -1)// 处理中间点
                     AC(m, dt[m, 1]);
                 else
                     odd = m;
@@ -206,7 +206,7 @@ namespace Bamboo
             {
                 if (dt[i, 1] < 0)
                 {
-                    if (dt[i, 0] > 0 && dt[i, 2] > 0)
+                    if (dt[i, 0] > -1 && dt[i, 2] > -1)
                     {
                         int l1, l2;
                         l1 = (int)Math.Abs(vR[dt[i, 0]] - vL[i]);
@@ -216,9 +216,9 @@ namespace Bamboo
                         else
                             AC(i, dt[i, 2]);
                     }
-                    else if (dt[i, 0] > 0)
+                    else if (dt[i, 0] > -1)
                         AC(i, dt[i, 0]);
-                    else if (dt[i, 2] > 0)
+                    else if (dt[i, 2] > -1)
                         AC(i, dt[i, 2]);
                 }
             }
@@ -226,25 +226,25 @@ namespace Bamboo
             {
                 if (dt[i, 1] < 0)
                 {
-                    if (dt[i, 0] > 0 && dt[i, 2] > 0)
+                    if (dt[i, 0] > -1 && dt[i, 2] > -1)
                     {
                         int l1, l2;
                         l1 = (int)Math.Abs(vR[dt[i, 0]] - vL[i]);
                         l2 = (int)Math.Abs(vR[dt[i, 2]] - vL[i]);
-                        if (l1 > l2)
+                        if (l1 < l2)
                             AC(i, dt[i, 0]);
                         else
                             AC(i, dt[i, 2]);
                     }
-                    else if (dt[i, 0] > 0)
+                    else if (dt[i, 0] > -1)
                         AC(i, dt[i, 0]);
-                    else if (dt[i, 2] > 0)
+                    else if (dt[i, 2] > -1)
                         AC(i, dt[i, 2]);
                 }
             }
-            if (odd > 0)
+            if (odd > -1)
             {
-                if (dt[odd, 0] > 0 && dt[odd, 2] > 0)
+                if (dt[odd, 0] > -1 && dt[odd, 2] > -1)
                 {
                     int l1, l2;
                     l1 = (int)Math.Abs(vR[dt[odd, 0]] - vL[odd]);
@@ -254,9 +254,9 @@ namespace Bamboo
                     else
                         dt[odd, 1] = dt[odd, 0];
                 }
-                else if (dt[odd, 0] > 0)
+                else if (dt[odd, 0] > -1)
                     dt[odd, 1] = dt[odd, 0];
-                else if (dt[odd, 2] > 0)
+                else if (dt[odd, 2] > -1)
                     dt[odd, 1] = dt[odd, 2];
             }
             int[] ir = new int[Lps.Length];

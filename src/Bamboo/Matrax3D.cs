@@ -124,8 +124,8 @@ namespace Bamboo
         /// <returns></returns>
         public static Matrax3D RotateMatrixX(double a)
         {
-            double aa = System.Math.Cos(a * Math.PI / 180);
-            double ba = System.Math.Sin(a * Math.PI / 180);
+            double aa = System.Math.Cos(a);
+            double ba = System.Math.Sin(a);
 
             double[] M = new double[16];
 

@@ -178,7 +178,8 @@ namespace Bamboo
         [MethodImp(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            return false;
+            if (!(obj is Point3D)) return false;
+            return this == (Point3D)obj;
         }
         [MethodImp(MethodImplOptions.NoInlining)]
         public override string ToString()

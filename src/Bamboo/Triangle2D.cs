@@ -97,17 +97,17 @@ namespace Bamboo
             var v1 = Line1.Position(pt);
             if (v1 == 0)
             {
-                return true;
+                return Line1.Contains(pt);
             }
             var v2 = Line2.Position(pt);
             if (v2 == 0)
             {
-                return true;
+                return Line2.Contains(pt);
             }
             var v3 = Line3.Position(pt);
             if (v3 == 0)
             {
-                return true;
+                return Line3.Contains(pt);
             }
             if (v1 == v2 && v2 == v3)
             {
@@ -179,6 +179,10 @@ namespace Bamboo
                         }
                     }
                 }
+                if (ps.Count == cnt)
+                {
+                    return null;// 一轮下来没有可切的角
+                }
             }
             Triangle2D t = new Triangle2D(ps[0], ps[1], ps[2]);
             if (!t.isZero)
@@ -225,10 +229,17 @@ namespace Bamboo
                 }
                 if (isc)
                 {
-                    break;
+                    return fxj;
                 }
             }
-            return fxj;
+            //没有一条边让其他点都在同一侧时(如星形), 按面积的正负定方向
+            double s = 0;
+            for (int i = 0; i < ps.Count; i++)
+            {
+                Point2D a = ps[i], b = ps[(i + 1) % ps.Count];
+                s += (a.X - b.X) * (a.Y + b.Y);
+            }
+            return s > 0 ? -1 : s < 0 ? 1 : 0;
         }
     }
 }

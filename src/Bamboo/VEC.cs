@@ -134,7 +134,7 @@ namespace Bamboo
             double a = this * v;
             double b = this.Length * v.Length;
             if (b == 0) return 0;
-            return Math.Acos(a / b);
+            return Math.Acos(Math.Clamp(a / b, -1, 1));
         }
         [MethodImp(MethodImplOptions.NoInlining)]
         public override string ToString()

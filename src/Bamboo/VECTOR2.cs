@@ -232,7 +232,7 @@ namespace Bamboo
                 return 0;
             double C = this * v;
             double t = X * v.Y - Y * v.X < 0 ? -1 : 1;
-            return Math.Acos(C / L) * t;
+            return Math.Acos(Math.Clamp(C / L, -1, 1)) * t;
         }
 
         public override string ToString()

@@ -456,11 +456,10 @@ namespace Bamboo
 
 			if( wc <= 0 )
 			{
-				double dr1 = LX1[0] / LS[0];
-				double dr2 = LX1[1] / LS[1];
-				double dr3 = LX1[2] / LS[2];
+				double dr1 = LX1[0] * LS[1];
+				double dr2 = LX1[1] * LS[0];
 
-				if( dr1 == dr2 && dr1 == dr3 )
+				if( dr1 == dr2 )
 				{
 					return true;
 				}
@@ -623,6 +622,10 @@ namespace Bamboo
 
 			if( Math.Abs( K0 ) < EX )
 			{
+				if( Math.Abs( L0 ) < EX )
+				{
+					return mpt;	//両方垂直
+				}
 				mpt.X = X1;
 				if( Math.Abs( L1 ) < EX )
 				{
@@ -877,7 +880,7 @@ namespace Bamboo
 		public void OrderBy( List<Point2D> ps )
 		{
 			var d = SinCos();
-			if( ps.Count < 2 )
+			if( ps.Count < 2 || d == null )
 			{
 				return;	//１点以下は対象外
 			}

@@ -50,6 +50,11 @@ namespace Bamboo.Tests
             var left = new[] { new Point2D(100, 10), new Point2D(205, 10), new Point2D(400, 10) };
             var right = new[] { new Point2D(100, -10), new Point2D(200, -10), new Point2D(300, -10), new Point2D(400, -10) };
             Assert.Equal(new[] { 0, 1, 3 }, EvmeFen.LianJie(new Point2D(0, 0), new Point2D(1000, 0), left, right));
+
+            // 290 in the right half lies nearer 300 than 200; 120 lies nearer the first right point
+            right = new[] { new Point2D(100, -10), new Point2D(200, -10), new Point2D(300, -10) };
+            Assert.Equal(new[] { 0, 2 }, EvmeFen.LianJie(new Point2D(0, 0), new Point2D(1000, 0), new[] { new Point2D(100, 10), new Point2D(290, 10) }, right));
+            Assert.Equal(new[] { 0, 2 }, EvmeFen.LianJie(new Point2D(0, 0), new Point2D(1000, 0), new[] { new Point2D(120, 10), new Point2D(300, 10) }, right));
         }
     }
 }

@@ -18,6 +18,8 @@ namespace Bamboo.Tests
             Near.Equal(1.8, 2.4, l.RecentlyPt(new Point2D(5, 0)));
             Assert.True(l.Parallel(new Line2D(1, 0, 4, 4), 0.001));
             Assert.False(l.Parallel(new Line2D(0, 0, 3, 0), 0.001));
+            Assert.True(new Line2D(0, 0, 1, 0).Parallel(new Line2D(0, 1, 1, 1)));
+            Assert.False(l.Parallel(new Line2D(0, 0, 3, 0)));
 
             var cross = new Line2D(0, 4, 3, 0);
             Near.Equal(1.5, 2, l.IntersectPt(cross));
@@ -93,6 +95,10 @@ namespace Bamboo.Tests
             var one = new List<Point2D> { new Point2D(3, 3) };
             new Line2D(0, 0, 0, 0).OrderBy(one);
             Assert.Equal(new[] { new Point2D(3, 3) }, one);
+
+            var two = new List<Point2D> { new Point2D(3, 3), new Point2D(1, 1) };
+            new Line2D(1, 1, 1, 1).OrderBy(two);
+            Assert.Equal(new[] { new Point2D(3, 3), new Point2D(1, 1) }, two);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Bamboo.Tests
             Near.Equal(0, 1, 0, Matrax3D.RotateMatrixZ(Math.PI / 2) * new VECTOR3D(1, 0, 0));
             var turned2D = Matrax3D.RotateMatrixZ(Math.PI / 2) * new VECTOR2D(1, 0);
             Near.Equal(0, 1, turned2D.Point);
-            Near.Equal(0, 0, 1, Matrax3D.RotateMatrixX(90) * new Point3D(0, 1, 0));
+            Near.Equal(0, 0, 1, Matrax3D.RotateMatrixX(Math.PI / 2) * new Point3D(0, 1, 0));
             Near.Equal(1, 0, 0, Matrax3D.RotateMatrixY(Math.PI / 2) * new Point3D(0, 0, 1));
 
             var mirror = Matrax3D.MirrorMatrix(new VECTOR3D(2, 2, 0));

@@ -26,6 +26,7 @@ namespace Bamboo.Tests
             var p = new Point3D("1,2,3");
             Assert.True(p == new Point3D(new double[] { 1, 2, 3 }));
             Assert.True(p == new Point3D(p.Bytes));
+            Assert.True(p.Equals(new Point3D(1, 2, 3)));
             Assert.Equal("1,2,3", p.ToString());
             Assert.True(p + new Point3D(1, 1, 1) == new Point3D(2, 3, 4));
             Assert.Equal(Math.Sqrt(14), new Point3D(0, 0, 0) | p, 12);

@@ -47,6 +47,7 @@ namespace Bamboo.Tests
             Assert.True(t.Intersection(new Point2D(2, 2)));
             Assert.True(t.Intersection(new Point2D(5, 0)));
             Assert.False(t.Intersection(new Point2D(8, 8)));
+            Assert.False(t.Intersection(new Point2D(20, 0)));   // on the line of an edge, past its end
             Assert.False(t.isZero);
             Assert.True(new Triangle2D(new Point2D(0, 0), new Point2D(1, 1), new Point2D(2, 2)).isZero);
 
@@ -55,6 +56,20 @@ namespace Bamboo.Tests
             Assert.Equal(3, parts.Count);
             Assert.Equal(65, parts.Sum(p => Math.Abs((p.P2 - p.P1) & (p.P3 - p.P1)) / 2), 9);
             Assert.All(parts, p => Assert.False(p.isZero));
+        }
+
+        [Fact]
+        public void Triangle2D_SectionWithThreeVerticesInLineAndOfAStar()
+        {
+            var inLine = new List<Point2D> { new Point2D(0, 0), new Point2D(10, 0), new Point2D(10, 10), new Point2D(5, 5), new Point2D(0, 10) };
+            var parts = Triangle2D.Section(inLine);
+            Assert.Equal(75, parts.Sum(p => Math.Abs((p.P2 - p.P1) & (p.P3 - p.P1)) / 2), 9);
+
+            // no edge has all the other vertices on one side
+            var star = new List<Point2D> { new Point2D(10, 0), new Point2D(1, 1), new Point2D(0, 10), new Point2D(-1, 1), new Point2D(-10, 0), new Point2D(-1, -1), new Point2D(0, -10), new Point2D(1, -1) };
+            parts = Triangle2D.Section(star);
+            Assert.Equal(6, parts.Count);
+            Assert.Equal(40, parts.Sum(p => Math.Abs((p.P2 - p.P1) & (p.P3 - p.P1)) / 2), 9);
         }
 
         [Fact]
