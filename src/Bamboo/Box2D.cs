@@ -81,6 +81,10 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Intersection(Line2D L)
         {
+            if (Intersection(L.StartPoint))
+            {
+                return true;
+            }
             if (L.Intersect(new Line2D(this.X1, this.Y1, this.X1, this.Y2)) > 0)
             {
                 return true;

@@ -600,7 +600,7 @@ namespace Bamboo
 				return false;
 			}
 
-			if( ( this & pt ) <= r )
+			if( ( this & pt ) <= r && Contains( RecentlyPt( pt ) ) )
 			{
 				return true;
 			}

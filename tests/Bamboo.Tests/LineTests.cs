@@ -59,6 +59,8 @@ namespace Bamboo.Tests
             Assert.True(new Line2D(-5, 1, 5, 1).Intersect(centre, 2));       // passes through
             Assert.False(new Line2D(5, 5, 9, 9).Intersect(centre, 2));       // far away
             Assert.False(new Line2D(-1.5, 5, 5, -1.5).Intersect(centre, 2)); // crosses the circle's box, 2.47 from the centre
+            Assert.True(new Line2D(-1.9, 1.9, 1.9, 1.9).Intersect(centre, 2));  // ends outside the circle, inside its box
+            Assert.False(new Line2D(-3, 1.95, -1.5, 1.95).Intersect(centre, 2)); // its line passes, the segment stops short
         }
 
         [Fact]

@@ -15,6 +15,7 @@ namespace Bamboo.Tests
             Assert.True(b.Intersection(new Box2D(5, 5, 15, 15)));
             Assert.False(b.Intersection(new Box2D(11, 0, 12, 1)));
             Assert.True(b.Intersection(new Line2D(-5, 5, 5, 5)));
+            Assert.True(b.Intersection(new Line2D(2, 2, 8, 8)));
             Assert.False(b.Intersection(new Line2D(-5, 20, 5, 20)));
             Assert.True(b.Intersection(new Point2D(10, 3)));
             Assert.False(b.Intersection(new Point2D(11, 3)));
