@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using MethodImp = System.Runtime.CompilerServices.MethodImplAttribute;
 namespace Bamboo
 {
     public static class EvmeFen
@@ -12,32 +11,32 @@ namespace Bamboo
         public static double PI2 = 6.283185307179586;
         #region 数值计算
 
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SWIP(this double a, ref double b, ref double c)
         {
             double temp = b; b = c; c = temp;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double ToDu(this double a)
         {
             return a * (180 / Math.PI);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double ToHu(this double a)
         {
             return a * (Math.PI / 180);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Max(this double a, double b)
         {
             return a > b ? a : b;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Min(this double a, double b)
         {
             return a > b ? b : a;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Girth(this double r)
         {
             return Math.PI * r * 2;
@@ -45,7 +44,7 @@ namespace Bamboo
         #endregion 数值计算
 
         #region 列表排序
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void OrderBy<U>(this List<U> Ls, Func<U, U, int> F)
         {
             for (int i = 1; i < Ls.Count; i++)
@@ -61,7 +60,7 @@ namespace Bamboo
                 Ls[j + 1] = p;
             }
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void OrderBool<U>(this List<U> Ls, Func<U, U, bool> F)
         {
             for (int i = 1; i < Ls.Count; i++)
@@ -77,7 +76,7 @@ namespace Bamboo
                 Ls[j + 1] = p;
             }
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void OrderBy<U>(this U[] Ls, Func<U, U, int> F)
         {
             for (int i = 1; i < Ls.Length; i++)
@@ -97,7 +96,7 @@ namespace Bamboo
         #endregion 列表排序
         #region 字符串转列表
 
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static T[] StrToArr<T>(this string v)
         {
             if (v == null) return new T[] { default(T) };
@@ -105,7 +104,7 @@ namespace Bamboo
             if (ss.Length == 0) return new T[] { default(T) };
             return ss.Select(c => ConvertTo<T>(c)).ToArray();
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private static T ConvertTo<T>(string v)
         {
             if (v.Trim() == "") return default(T);
@@ -122,7 +121,7 @@ namespace Bamboo
         /// <param name="Lps">左侧点列</param>
         /// <param name="Rps">右侧点列</param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int[] LianJie(Point2D sp, Point2D ep, Point2D[] Lps, Point2D[] Rps)
         {
             VECTOR2D n = ep - sp;

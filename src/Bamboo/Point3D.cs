@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Runtime.CompilerServices;
-using MethodImp = System.Runtime.CompilerServices.MethodImplAttribute;
 namespace Bamboo
 {
     /// <summary>
@@ -17,21 +16,21 @@ namespace Bamboo
         /// </summary>
         /// <param name="nX"></param>
         /// <param name="nY"></param>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public Point3D(double nX, double nY, double nZ)
         {
             X = nX;
             Y = nY;
             Z = nZ;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public Point3D(double[] pt)
         {
             X = pt[0];
             Y = pt[1];
             Z = pt[2];
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public Point3D(byte[] b)
         {
             if (b.Length == 24)
@@ -53,7 +52,7 @@ namespace Bamboo
         /// <param name="p1"></param>
         /// <param name="p2"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Point3D operator +(Point3D p1, Point3D p2)
         {
             double nX = p1.X + p2.X;
@@ -67,7 +66,7 @@ namespace Bamboo
         /// <param name="p1"></param>
         /// <param name="p2"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator -(Point3D p1, Point3D p2)
         {
             return new VECTOR3D(p1.X - p2.X, p1.Y - p2.Y, p1.Z - p2.Z);
@@ -78,7 +77,7 @@ namespace Bamboo
         /// <param name="p1"></param>
         /// <param name="p2"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator ==(Point3D p1, Point3D p2)
         {
             return p1.X == p2.X && p1.Y == p2.Y && p1.Z == p2.Z;
@@ -89,7 +88,7 @@ namespace Bamboo
         /// <param name="p1"></param>
         /// <param name="p2"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator !=(Point3D p1, Point3D p2)
         {
             return p1.X != p2.X || p1.Y != p2.Y || p1.Z != p2.Z;
@@ -100,13 +99,13 @@ namespace Bamboo
         /// <param name="p1"></param>
         /// <param name="p2"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double operator |(Point3D p1, Point3D p2)
         {
             return (p2 - p1).Length;
         }
 
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator >(Point3D p1, Point3D p2)
         {
             if (p1.X > p2.X)
@@ -124,7 +123,7 @@ namespace Bamboo
             return false;
         }
 
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator <(Point3D p1, Point3D p2)
         {
             if (p1.X < p2.X)
@@ -147,7 +146,7 @@ namespace Bamboo
         /// <param name="p"></param>
         /// <param name="v"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Point3D operator +(Point3D p, VECTOR3D v)
         {
             return new Point3D(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
@@ -158,7 +157,7 @@ namespace Bamboo
         /// <param name="p"></param>
         /// <param name="v"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Point3D operator -(Point3D p, VECTOR3D v)
         {
             return new Point3D(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
@@ -169,40 +168,40 @@ namespace Bamboo
         /// <param name="p"></param>
         /// <param name="z"></param>
         /// <returns></returns>
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Point3D operator *(Point3D p, double z)
         {
             return new Point3D(p.X * z, p.Y * z, p.Z * z);
         }
 
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
             if (!(obj is Point3D)) return false;
             return this == (Point3D)obj;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             return X + "," + Y + "," + Z;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
             return base.GetHashCode();
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static implicit operator Point2D(Point3D p)
         {
             return new Point2D(p.X, p.Y, 0);
         }
-        public Point2D To2D { [MethodImp(MethodImplOptions.NoInlining)] get { return new Point2D(X, Y, 0); } }
+        public Point2D To2D { [MethodImpl(MethodImplOptions.NoInlining)] get { return new Point2D(X, Y, 0); } }
 
-        public bool isZero { [MethodImp(MethodImplOptions.NoInlining)] get {return (X == 0) && (Y == 0) && (Z == 0); } }
+        public bool isZero { [MethodImpl(MethodImplOptions.NoInlining)] get {return (X == 0) && (Y == 0) && (Z == 0); } }
 
         public byte[] Bytes
         {
-            [MethodImp(MethodImplOptions.NoInlining)]
+            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 byte[] b = new byte[24];
@@ -212,7 +211,7 @@ namespace Bamboo
                 return b;
             }
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public Point3D(string v)
         {
             double[] L = EvmeFen.StrToArr<double>(v);
@@ -229,7 +228,7 @@ namespace Bamboo
                 Z = 0;
             }
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static implicit operator Point3D(string s)
         {
             return new Point3D(s);

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using MethodImp = System.Runtime.CompilerServices.MethodImplAttribute;
 namespace Bamboo
 {
     public struct VECTOR3D
@@ -8,44 +7,44 @@ namespace Bamboo
         public double X;
         public double Y;
         public double Z;
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public VECTOR3D(double x, double y, double z)
         {
             X = x;
             Y = y;
             Z = z;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double operator *(VECTOR3D v1, VECTOR3D v2)
         {
             return v1.X * v2.X + v1.Y * v2.Y + v1.Z * v2.Z;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator *(VECTOR3D v, double z)
         {
             return new VECTOR3D(v.X * z, v.Y * z, v.Z * z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator *(double z, VECTOR3D v)
         {
             return new VECTOR3D(v.X * z, v.Y * z, v.Z * z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator /(VECTOR3D v, double z)
         {
             return new VECTOR3D(v.X / z, v.Y / z, v.Z / z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator ==(VECTOR3D a, VECTOR3D b)
         {
             return (a.X == b.X && a.Y == b.Y && a.Z == b.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator !=(VECTOR3D a, VECTOR3D b)
         {
             return (a.X != b.X || a.Y != b.Y || a.Z != b.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator <(VECTOR3D a, VECTOR3D b)
         {
             if (a.X < b.X)
@@ -65,55 +64,55 @@ namespace Bamboo
             else
                 return false;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool operator >(VECTOR3D a, VECTOR3D b)
         {
             return b < a;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator &(VECTOR3D a, VECTOR3D b)
         {
             return new VECTOR3D(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator +(VECTOR3D a, VECTOR3D b)
         {
             return new VECTOR3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator -(VECTOR3D a, VECTOR3D b)
         {
             return new VECTOR3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static VECTOR3D operator -(VECTOR3D a)
         {
             return new VECTOR3D(-a.X, -a.Y, -a.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public VECTOR3D SetX(double x)
         {
             return new VECTOR3D(x, this.Y, this.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public VECTOR3D SetY(double y)
         {
             return new VECTOR3D(this.X, y, this.Z);
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public VECTOR3D SetZ(double z)
         {
             return new VECTOR3D(this.X, this.Y, z);
         }
-        public double Length { [MethodImp(MethodImplOptions.NoInlining)] get { return Math.Sqrt(X * X + Y * Y + Z * Z); } }
-        public double LengthXY { [MethodImp(MethodImplOptions.NoInlining)] get { return Math.Sqrt(X * X + Y * Y); } }
-        public double LengthYZ { [MethodImp(MethodImplOptions.NoInlining)] get { return Math.Sqrt(Y * Y + Z * Z); } }
-        public double LengthZX { [MethodImp(MethodImplOptions.NoInlining)] get { return Math.Sqrt(X * X + Z * Z); } }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        public double Length { [MethodImpl(MethodImplOptions.NoInlining)] get { return Math.Sqrt(X * X + Y * Y + Z * Z); } }
+        public double LengthXY { [MethodImpl(MethodImplOptions.NoInlining)] get { return Math.Sqrt(X * X + Y * Y); } }
+        public double LengthYZ { [MethodImpl(MethodImplOptions.NoInlining)] get { return Math.Sqrt(Y * Y + Z * Z); } }
+        public double LengthZX { [MethodImpl(MethodImplOptions.NoInlining)] get { return Math.Sqrt(X * X + Z * Z); } }
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public double Distance(VECTOR3D v) { return Math.Sqrt((v.X - X) * (v.X - X) + (v.Y - Y) * (v.Y - Y) + (v.Z - Z) * (v.Z - Z)); }
         public VECTOR3D Normal
         {
-            [MethodImp(MethodImplOptions.NoInlining)]
+            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 double dist = X * X + Y * Y + Z * Z;
@@ -127,8 +126,8 @@ namespace Bamboo
             }
         }
 
-        public bool isZero { [MethodImp(MethodImplOptions.NoInlining)] get {return (X == 0) && (Y == 0) && (Z == 0); } }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        public bool isZero { [MethodImpl(MethodImplOptions.NoInlining)] get {return (X == 0) && (Y == 0) && (Z == 0); } }
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public double Angle(VECTOR3D v)
         {
             double a = this * v;
@@ -136,23 +135,23 @@ namespace Bamboo
             if (b == 0) return 0;
             return Math.Acos(Math.Clamp(a / b, -1, 1));
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             return string.Format("({0:F3},{1:F3},{2:F3})", Math.Round(X, 3), Math.Round(Y, 3), Math.Round(Z, 3));
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
             if (!(obj is VECTOR3D)) return false;
             return this == (VECTOR3D)obj;
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
             return base.GetHashCode();
         }
-        [MethodImp(MethodImplOptions.NoInlining)]
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public VECTOR3D Rotate(VECTOR3D v, double a) { return Matrax3D.Rotate(a, v) * this; }
     }
 }
