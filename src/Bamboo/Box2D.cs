@@ -3,9 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Runtime.CompilerServices;
-using System.Drawing.Imaging;
-using System.Timers;
-using System.Reflection.Emit;
 using ST = Bamboo.EncryptString;
 
 namespace Bamboo

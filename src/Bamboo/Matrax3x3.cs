@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using System.Drawing.Imaging;
-using System.Timers;
-using System.Reflection.Emit;
 using ST = Bamboo.EncryptString;
 
 namespace Bamboo

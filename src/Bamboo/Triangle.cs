@@ -1,7 +1,4 @@
 using System.Runtime.CompilerServices;
-using System.Drawing.Imaging;
-using System.Timers;
-using System.Reflection.Emit;
 
 namespace Bamboo
 {

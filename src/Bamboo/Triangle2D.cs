@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using System.Drawing.Imaging;
-using System.Timers;
-using System.Reflection.Emit;
 
 namespace Bamboo
 {
