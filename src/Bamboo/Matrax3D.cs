@@ -124,14 +124,14 @@ namespace Bamboo
         /// <returns></returns>
         public static Matrax3D RotateMatrixX(double a)
         {
-            double aa = System.Math.Cos(a);
-            double ba = System.Math.Sin(a);
+            double cos = System.Math.Cos(a);
+            double sin = System.Math.Sin(a);
 
             double[] M = new double[16];
 
             M[0] = 1;
-            M[5] = aa; M[6] = ba;
-            M[9] = -ba; M[10] = aa;
+            M[5] = cos; M[6] = sin;
+            M[9] = -sin; M[10] = cos;
             M[15] = 1;
 
             return new Matrax3D(M);
@@ -144,14 +144,14 @@ namespace Bamboo
         /// <returns></returns>
         public static Matrax3D RotateMatrixY(double a)
         {
-            double aa = System.Math.Cos(a);
-            double ba = System.Math.Sin(a);
+            double cos = System.Math.Cos(a);
+            double sin = System.Math.Sin(a);
 
             double[] M = new double[16];
 
-            M[0] = aa; M[2] = -ba;
+            M[0] = cos; M[2] = -sin;
             M[5] = 1;
-            M[8] = ba; M[10] = aa;
+            M[8] = sin; M[10] = cos;
             M[15] = 1;
 
             return new Matrax3D(M);
@@ -164,13 +164,13 @@ namespace Bamboo
         /// <returns></returns>
         public static Matrax3D RotateMatrixZ(double a)
         {
-            double aa = System.Math.Cos(a);
-            double ba = System.Math.Sin(a);
+            double cos = System.Math.Cos(a);
+            double sin = System.Math.Sin(a);
 
             double[] M = new double[16];
 
-            M[0] = aa; M[1] = ba;
-            M[4] = -ba; M[5] = aa;
+            M[0] = cos; M[1] = sin;
+            M[4] = -sin; M[5] = cos;
             M[10] = 1;
             M[15] = 1;
 

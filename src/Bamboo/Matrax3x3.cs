@@ -227,9 +227,9 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Matrax3x3 CreateRotateX(double a)
         {
-            double conse = Math.Cos(a);
-            double consf = Math.Sin(a);
-            return new Matrax3x3(1.0D, 0, 0, 0, conse, -consf, 0, consf, conse);
+            double cos = Math.Cos(a);
+            double sin = Math.Sin(a);
+            return new Matrax3x3(1.0D, 0, 0, 0, cos, -sin, 0, sin, cos);
         }
 
         /// <summary>
@@ -240,9 +240,9 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Matrax3x3 CreateRotateY(double a)
         {
-            double conse = Math.Cos(a);
-            double consf = Math.Sin(a);
-            return new Matrax3x3(conse, 0, consf, 0, 1.0D, 0, -consf, 0, conse);
+            double cos = Math.Cos(a);
+            double sin = Math.Sin(a);
+            return new Matrax3x3(cos, 0, sin, 0, 1.0D, 0, -sin, 0, cos);
         }
 
         /// <summary>
@@ -253,9 +253,9 @@ namespace Bamboo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Matrax3x3 CreateRotateZ(double a)
         {
-            double conse = Math.Cos(a);
-            double consf = Math.Sin(a);
-            return new Matrax3x3(conse, -consf, 0, consf, conse, 0, 0, 0, 1.0D);
+            double cos = Math.Cos(a);
+            double sin = Math.Sin(a);
+            return new Matrax3x3(cos, -sin, 0, sin, cos, 0, 0, 0, 1.0D);
         }
 
         /// <summary>
