@@ -102,8 +102,7 @@ namespace Bamboo
         /// <returns></returns>
         public Point2D? IntersectPt(Line2D L)
         {
-            FLine2D ffl = new FLine2D(L);
-            return IntersectPt(ffl);
+            return IntersectPt(new FLine2D(L));
         }
     }
 }

@@ -240,7 +240,7 @@ namespace Bamboo
         public static implicit operator Point2D(System.Drawing.PointF p)
         {
 
-            return new Point2D((double)p.X, (double)p.Y);
+            return new Point2D(p.X, p.Y);
 
         }
 
